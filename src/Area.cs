@@ -20,7 +20,7 @@ namespace ZENLARIX.Geometry
 			}
 		}
 
-		public override Geometry.GeometryType GeometryType
+		public override GeometryType GeometryType
 		{
 			get
 			{
@@ -34,9 +34,8 @@ namespace ZENLARIX.Geometry
 			{
 				if(!IsEmpty)
 				{
-					// The first list item is cast to Point3D, so the list must hold points at both
-					// ends for these accessors to work.
-					return (Point3D)List[0];
+					// The area starts at the first segment's start point.
+					return ((ISegment)List[0]).PointStart;
 				}
 				// An empty area returns a fresh default point instead of null; the setters ignore
 				// writes when empty.
@@ -46,7 +45,7 @@ namespace ZENLARIX.Geometry
 			{
 				if(!IsEmpty)
 				{
-					List[0] = value;
+					((ISegment)List[0]).PointStart = value;
 				}
 			}
 		}
@@ -57,7 +56,7 @@ namespace ZENLARIX.Geometry
 			{
 				if(!IsEmpty)
 				{
-					return (Point3D)List[List.Count - 1];
+					return ((ISegment)List[List.Count - 1]).PointEnd;
 				}
 				return new Point3D();
 			}
@@ -65,7 +64,7 @@ namespace ZENLARIX.Geometry
 			{
 				if(!IsEmpty)
 				{
-					List[List.Count - 1] = value;
+					((ISegment)List[List.Count - 1]).PointEnd = value;
 				}
 			}
 		}

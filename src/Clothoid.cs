@@ -125,7 +125,7 @@ namespace ZENLARIX.Geometry
 		}
 
 		#region ISegment
-		public Geometry.GeometryType GeometryType
+		public GeometryType GeometryType
 		{
 			get
 			{
@@ -424,6 +424,18 @@ namespace ZENLARIX.Geometry
 			// Reached only when both radii are finite and equal in absolute value, so no clothoid
 			// exists; the origin point is returned.
 			return new Point3D(0, 0, 0);
+		}
+
+		/// <summary>
+		/// Calculates a point at a distance from start, moved by offset to the right of the curve
+		/// (a negative offset: to the left)
+		/// </summary>
+		/// <param name="distance">Distance from start</param>
+		/// <param name="offset">Distance to the right of the clothoid</param>
+		/// <returns>Point beside the clothoid</returns>
+		public Point3D ComputePointAlong(double distance, double offset)
+		{
+			return ComputePointAlong(distance).ComputePoint(CalcDirectionAtDist(distance) + Math.PI/2, offset);
 		}
 
 		public Point3D GetNearestEndPoint(ref double distance, Point3D point)

@@ -75,7 +75,12 @@ namespace ZENLARIX.Geometry
       
       public Point3D ComputePointAlong(double distance, double offset)
       {
-         throw (new NotImplementedException());
+         double dLengthBefore;
+         ISegment seg = GetSegmentAtDist(out dLengthBefore, distance);
+         if(seg != null)
+            return seg.ComputePointAlong(distance - dLengthBefore, offset);
+
+         return new Point3D();
       }
 
       public double CalcDirectionAtDist(double distance)

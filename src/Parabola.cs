@@ -113,6 +113,28 @@ namespace ZENLARIX.Geometry
 				_PointStart.Y + y);
 		}
 
+		public Point3D ComputePointAlong(double distance, double offset)
+		{
+			return ComputePointAlong(distance).ComputePoint(CalcDirectionAtDist(distance) + Math.PI/2, offset);
+		}
+
+		public double CalcDirectionAtDist(double distance)
+		{
+			// The slope grows linearly from SlopeIn by distance/K; its tangent is turned into an
+			// azimuth, so a level tangent points along +X (π/2).
+			double slope = SlopeIn + distance/Parameter;
+			return MyMath.SwitchMathSurveyAngle(Math.Atan(slope));
+		}
+
+		public void ProjectPoint(out Point3D pointProjected, out double distanceAlongSegment, out double offset, Point3D pointToProject)
+		{
+			// The curve is projected on vertically: the point's horizontal distance, kept on the
+			// curve's run.
+			distanceAlongSegment = Math.Max(0, Math.Min(Length, pointToProject.X - _PointStart.X));
+			pointProjected = ComputePointAlong(distanceAlongSegment);
+			offset = pointProjected.ClosestDistance(pointToProject, true);
+		}
+
 		public RectangleD BoundRect
 		{
 			get

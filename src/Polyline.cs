@@ -11,64 +11,12 @@ namespace ZENLARIX.Geometry
 		#region Properties
 
 		/// <summary>
-		///		Gets or sets whether this Polyline is empty or not.
-		/// </summary>
-		public bool IsEmpty
-		{
-			// The setter clears every segment whatever value is assigned, false included.
-			get	{ return (List.Count == 0); }
-			set	{ List.Clear(); }
-		} // End of Polyline.IsEmpty property
-
-
-		/// <summary>
         ///		Gets the type of the geometry represented by this class.
         /// </summary>
-        public Geometry.GeometryType GeometryType
+        public override GeometryType GeometryType
         {
-            get	{ return Geometry.GeometryType.Polyline; }
+            get	{ return GeometryType.Polyline; }
 		} // End of Polyline.GeometryType property
-		
-
-		/// <summary>
-		///		Gets or sets the start point of this Polyline.
-		/// </summary>
-		public ZENLARIX.Geometry.Point3D PointStart
-		{
-			get
-			{ 
-				// An empty Polyline returns a default Point3D.
-				return	(!IsEmpty) ? ((ISegment)List[0]).PointStart : new Point3D(); // End if
-			}
-			// Only the first segment's start moves; no other segment is adjusted.
-			set
-			{
-				// Only adjust the start point if the list has at least one segment.
-				if (!IsEmpty)
-					 ((ISegment)List[0]).PointStart = value;
-				// End if
-			}
-		} // End of Polyline.PointStart property
-
-
-		/// <summary>
-		///		Gets or sets the end point of this Polyline.
-		/// </summary>
-		public ZENLARIX.Geometry.Point3D PointEnd
-		{
-			get
-			{ 
-				return	(!IsEmpty) ? ((ISegment)List[(List.Count - 1)]).PointEnd : new Point3D(); // End if
-			}
-
-			set
-			{
-				// Only adjust the end point if the list has at least one segment.
-				if (!IsEmpty)
-					((ISegment)List[(List.Count - 1)]).PointEnd = value;
-				// End if
-			}
-		} // End of Polyline.PointEnd property
 		
 
 		/// <summary>
@@ -137,6 +85,24 @@ namespace ZENLARIX.Geometry
 			// returned.
 			if (curSegment != null)
 				return	curSegment.ComputePointAlong(distance - lengthPreSegment);
+			// End if
+
+
+			return new Point3D();
+		} // End of Polyline.ComputePointAlong() method
+
+
+		/// <summary>
+		///		Computes a Point3D distance along this Polyline from its start point, offset to the
+		///		right of it (a negative offset: to the left), by the Segment the distance is on.
+		/// </summary>
+		public Point3D ComputePointAlong(double distance, double offset)
+		{
+			double	lengthPreSegment;
+			ISegment	curSegment = GetSegmentAtDist(out lengthPreSegment, distance);
+
+			if (curSegment != null)
+				return	curSegment.ComputePointAlong(distance - lengthPreSegment, offset);
 			// End if
 
 

@@ -39,6 +39,66 @@ namespace ZENLARIX.Geometry
 			set	{ m_BoundRect = value; }
 		} // End of SegmentCollection.BoundRect property
 
+		/// <summary>
+		///		Gets or sets whether this SegmentCollection is empty or not.
+		/// </summary>
+		public virtual bool IsEmpty
+		{
+			// The setter clears every segment whatever value is assigned, false included.
+			get	{ return (List.Count == 0); }
+			set	{ List.Clear(); }
+		} // End of SegmentCollection.IsEmpty property
+
+
+		/// <summary>
+		///		Gets the type of the geometry represented by this class.
+		/// </summary>
+		public virtual GeometryType GeometryType
+		{
+			get	{ return GeometryType.Segment; }
+		} // End of SegmentCollection.GeometryType property
+
+
+		/// <summary>
+		///		Gets or sets the start point of this SegmentCollection.
+		/// </summary>
+		public virtual ZENLARIX.Geometry.Point3D PointStart
+		{
+			get
+			{ 
+				// An empty SegmentCollection returns a default Point3D.
+				return	(!IsEmpty) ? ((ISegment)List[0]).PointStart : new Point3D(); // End if
+			}
+			// Only the first segment's start moves; no other segment is adjusted.
+			set
+			{
+				// Only adjust the start point if the list has at least one segment.
+				if (!IsEmpty)
+					 ((ISegment)List[0]).PointStart = value;
+				// End if
+			}
+		} // End of SegmentCollection.PointStart property
+
+
+		/// <summary>
+		///		Gets or sets the end point of this SegmentCollection.
+		/// </summary>
+		public virtual ZENLARIX.Geometry.Point3D PointEnd
+		{
+			get
+			{ 
+				return	(!IsEmpty) ? ((ISegment)List[(List.Count - 1)]).PointEnd : new Point3D(); // End if
+			}
+
+			set
+			{
+				// Only adjust the end point if the list has at least one segment.
+				if (!IsEmpty)
+					((ISegment)List[(List.Count - 1)]).PointEnd = value;
+				// End if
+			}
+		} // End of SegmentCollection.PointEnd property
+
 		#endregion
 
 		#region Class Constructors

@@ -82,5 +82,10 @@ namespace ZENLARIX.Geometry
 				List.Add((ISegment)otherSegment.Clone());
 			}
 		}
+
+		public override object Clone()
+		{
+			return new Area(this);
+		}
 	}
 }

@@ -51,6 +51,11 @@ namespace ZENLARIX.Geometry
             this.Add((Point3D)pt.Clone());
       }
 
+      public override object Clone()
+      {
+         return new MultipointLine(this);
+      }
+
       #region ISegment operations
 
       public Point3D ComputePointAlong(double distance)

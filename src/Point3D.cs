@@ -141,9 +141,9 @@ namespace ZENLARIX.Geometry
         /// Clône la classe.
         /// </summary>
         /// <returns>Copie de la classe.</returns>
-        public object Clone()
+        public virtual object Clone()
         {
-            // Always returns a plain Point3D, so cloning a Vertex gives a copy without its Id.
+            // Vertex overrides this, so cloning a Vertex keeps its Id.
             Point3D copy = new Point3D(this);
             return copy;
         }

@@ -70,8 +70,8 @@ namespace ZENLARIX.Geometry
         public Point3DCollection(Point3DCollection other)
             : this()
         {
-            // this() sets up the inverted box first, and then each Add grows it. The copies are
-            // plain Point3D objects, even for Vertex entries.
+            // this() sets up the inverted box first, and then each Add grows it. Each point is
+            // cloned as its own type, so Vertex entries keep their Id.
             foreach (Point3D point in other)
                 Add( (Point3D)point.Clone() );
         }
@@ -82,7 +82,7 @@ namespace ZENLARIX.Geometry
         /// Clone la collection.
         /// </summary>
         /// <returns>Collection clône.</returns>
-        public object Clone()
+        public virtual object Clone()
         {
             Point3DCollection copy = new Point3DCollection(this);
             return copy;

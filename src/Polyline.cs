@@ -65,6 +65,15 @@ namespace ZENLARIX.Geometry
 			// Next Segment
 		} // End of Polyline.Polyline() constructor
 
+
+		/// <summary>
+		///		Creates a copy of this Polyline.
+		/// </summary>
+		public override object Clone()
+		{
+			return	new Polyline(this);
+		} // End of Polyline.Clone() method
+
 		#endregion
 
 		#region Methods

@@ -143,7 +143,7 @@ namespace ZENLARIX.Geometry
 		/// <summary>
 		///		Creates a copy of this SegmentCollection.
 		/// </summary>
-		public object Clone()
+		public virtual object Clone()
 		{
 			// This is a deep copy: every segment is cloned.
 			return	new SegmentCollection(this);

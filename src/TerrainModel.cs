@@ -134,7 +134,7 @@ namespace ZENLARIX.Geometry
         public TerrainModel(TerrainModel other)
         {
             // The vertex list is copied through Point3DCollection.Clone, which clones each point
-            // with Point3D.Clone.
+            // as its own type, so the vertices keep the Ids that the copied faces name.
             m_VertexCollection = (Point3DCollection)other.VertexCollection.Clone();
             m_FaceCollection = (FaceCollection)other.FaceCollection.Clone();
             m_LineHash = (Hashtable)other.m_LineHash.Clone();

@@ -38,5 +38,16 @@ namespace ZENLARIX.Geometry
             this.Y = point.Y;
             this.Z = point.Z;
         }
+
+        /// <summary>
+        /// Clône le sommet avec son numéro.
+        /// </summary>
+        /// <returns>Copie du sommet.</returns>
+        public override object Clone()
+        {
+            Vertex copy = new Vertex(this);
+            copy.Id = m_Id;
+            return copy;
+        }
     }
 }

@@ -370,8 +370,8 @@ namespace ZENLARIX.Geometry
             // Nous recalculons les angles grâce aux membres redéfinis.
             ComputeAngles();
 
-            // On met à jour le sens de l'arc en fonction des angles calculés.
-            m_IsClockwise = (m_AngleEnd > m_AngleStart ? false : true);
+            // Le sens de l'arc suit le signe de q : horaire quand q est négatif.
+            m_IsClockwise = (q < 0);
         }
 
         /// <summary>

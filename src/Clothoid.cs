@@ -860,7 +860,10 @@ namespace ZENLARIX.Geometry
 		/// <returns></returns>
 		public double CalcRadiusAtDist(double distance)
 		{
-			throw new InvalidOperationException("todo:");
+			// The curvature 1/R runs linearly from start to end; an infinite radius is curvature 0,
+			// and curvature 0 gives an infinite radius back.
+			double curvature = 1/this.RadiusStart + (1/this.RadiusEnd - 1/this.RadiusStart) * distance/this.Length;
+			return 1/curvature;
 		}
 
 		#endregion

@@ -147,7 +147,8 @@ namespace ZENLARIX.Geometry
             double azimut = m_PointStart.AzimutTo(m_PointEnd);
             Point3D ptPointToAdd = m_PointStart.ComputePoint(azimut, distance);
 
-            return ptPointToAdd.ComputePoint(azimut + ((offset > 0) ? (Math.PI / 2) : ((-Math.PI / 2.0D) )) , offset);
+            // A positive offset goes right of the direction of travel, a negative one left.
+            return ptPointToAdd.ComputePoint(azimut + Math.PI / 2, offset);
         }
 
         /// <summary>

@@ -314,7 +314,7 @@ namespace ZENLARIX.Geometry
             double beta = - reference.Y / reference.X * reference.X + reference.Y;
             
             return new Point3D( ((1 - alpha*alpha) * m_X + (2*alpha) * m_Y - 2 * alpha* beta) / (alpha * alpha + 1),
-                                (2*alpha*m_Y - (1-alpha*alpha)*m_Y + 2*beta) / (alpha*alpha + 1));
+                                (2*alpha*m_X - (1-alpha*alpha)*m_Y + 2*beta) / (alpha*alpha + 1));
         }
 
         #region Operators

@@ -18,6 +18,43 @@ namespace ZENLARIX.Geometry.Tests
             return clothoid;
         }
 
+        // Job 5: a positive offset lies right of travel, a negative one left.
+        [Fact]
+        public void LinePointAtOffsetOnEitherSide()
+        {
+            Line line = new Line(new Point3D(0, 0), new Point3D(10, 0));
+
+            Near.Point(4, -3, line.ComputePointAlong(4, 3));
+            Near.Point(4, 3, line.ComputePointAlong(4, -3));
+        }
+
+        // Job 6: the turn of the three points, not their angles, sets the direction of an arc across angle 0.
+        [Fact]
+        public void ArcThroughThreePointsAcrossAngleZero()
+        {
+            Point3D below = new Point3D(1, -1), middle = new Point3D(Math.Sqrt(2), 0), above = new Point3D(1, 1);
+
+            CircularArc arc = new CircularArc(below, middle, above);
+            Assert.False(arc.IsClockwise);
+            Assert.Equal(Math.PI / 2 * Math.Sqrt(2), arc.Length, 6);
+            Near.Point(Math.Sqrt(2), 0, arc.ComputePointAlong(arc.Length / 2));
+
+            CircularArc reversed = new CircularArc(above, middle, below);
+            Assert.True(reversed.IsClockwise);
+            Assert.Equal(Math.PI / 2 * Math.Sqrt(2), reversed.Length, 6);
+            Near.Point(Math.Sqrt(2), 0, reversed.ComputePointAlong(reversed.Length / 2));
+        }
+
+        // Job 7: the curvature runs linearly from the straight start to 1/200.
+        [Fact]
+        public void ClothoidRadiusAtDistance()
+        {
+            Clothoid clothoid = MakeClothoid(0, 200);
+
+            Assert.Equal(400, clothoid.CalcRadiusAtDist(25), 6);
+            Assert.Equal(200, clothoid.CalcRadiusAtDist(50), 6);
+        }
+
         // Job 7: a point beside the clothoid, to the left of travel.
         [Fact]
         public void ClothoidPointAtNegativeOffsetIsLeftOfTravel()

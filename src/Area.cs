@@ -76,10 +76,11 @@ namespace ZENLARIX.Geometry
 		public Area(Area other)
 		{
 			List.Clear();
-			// Each segment is cloned, so the new area shares no segment objects with the source.
+			// Each segment is cloned, so the new area shares no segment objects with the source,
+			// and added, so its BoundRect grows as the source's did.
 			foreach(ISegment otherSegment in other.List)
 			{
-				List.Add((ISegment)otherSegment.Clone());
+				Add((ISegment)otherSegment.Clone());
 			}
 		}
 

@@ -58,10 +58,10 @@ namespace ZENLARIX.Geometry
 		{
 			List.Clear();
 
-			// Clones go straight into List and not through Add, so BoundRect keeps the empty value
-			// from the base constructor.
+			// Clones go through Add, so BoundRect grows from the base constructor's empty value
+			// to the source's.
 			foreach(ISegment sgCurrSegment in other.List)
-				this.List.Add(sgCurrSegment.Clone());
+				this.Add((ISegment)sgCurrSegment.Clone());
 			// Next Segment
 		} // End of Polyline.Polyline() constructor
 

@@ -13,7 +13,7 @@ namespace ZENLARIX.Geometry.Tests
             return polyline;
         }
 
-        // Job 9: across segments, at the very end, direction, projection over all segments and box.
+        // Job 9: across segments (and at an offset), at the very end, direction, projection over all segments and box.
         [Fact]
         public void PolylinePointsDirectionProjectionAndBox()
         {
@@ -24,6 +24,7 @@ namespace ZENLARIX.Geometry.Tests
             Assert.Equal(new Point3D(10, 5), polyline.PointEnd);
             Near.Point(10, 2, polyline.ComputePointAlong(12));
             Near.Point(10, 5, polyline.ComputePointAlong(15));
+            Near.Point(11, 2, polyline.ComputePointAlong(12, 1));
             Assert.Equal(Math.PI / 2, polyline.CalcDirectionAtDist(4), 12);
             Assert.Equal(0, polyline.CalcDirectionAtDist(15), 12);
             Assert.True(double.IsNaN(polyline.CalcDirectionAtDist(20)));
@@ -42,14 +43,7 @@ namespace ZENLARIX.Geometry.Tests
             Assert.True(MakePolyline().ComputePointAlong(16).IsEmpty);
         }
 
-        // Job 9: an offset point is handed to the segment the distance lies on.
-        [Fact]
-        public void PolylinePointAtOffsetOnSecondSegment()
-        {
-            Near.Point(11, 2, MakePolyline().ComputePointAlong(12, 1));
-        }
-
-        // Job 10: the running length, the point and direction at a vertex and at the end, projection.
+        // Job 10: the running length, the point (and offset) and direction at a vertex and at the end, projection.
         [Fact]
         public void MultipointLinePointsDirectionAndProjection()
         {
@@ -60,6 +54,7 @@ namespace ZENLARIX.Geometry.Tests
 
             Near.Point(3, 0, line.ComputePointAlong(3));
             Near.Point(3, 4, line.ComputePointAlong(7));
+            Near.Point(5, 2, line.ComputePointAlong(5, 2));
             Assert.Equal(0, line.CalcDirectionAtDist(3), 12);
             Assert.True(line.ComputePointAlong(-1).IsEmpty);
             line.ProjectPoint(out Point3D foot, out double along, out double offset, new Point3D(1, -1));
@@ -67,19 +62,6 @@ namespace ZENLARIX.Geometry.Tests
             Assert.Equal((1.0, 1.0), (along, offset));
             MultipointLine copy = (MultipointLine)line.Clone();
             Assert.Equal(7, copy.Length, 12);
-        }
-
-        // Job 10: an offset point on the leg the distance lies on.
-        [Fact]
-        public void MultipointLinePointAtOffsetOnSecondLeg()
-        {
-            MultipointLine line = new MultipointLine();
-            line.Add(new Point3D(0, 0));
-            line.Add(new Point3D(3, 0));
-            line.Add(new Point3D(3, 4));
-
-            Assert.Equal(7, line.Length, 9);
-            Near.Point(5, 2, line.ComputePointAlong(5, 2));
         }
 
         // Job 11: adding grows the box, removing and inserting keep it, clearing resets it; the copy is deep.

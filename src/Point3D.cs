@@ -113,7 +113,7 @@ namespace ZENLARIX.Geometry
         {
             // Emptiness is judged on X alone. Y and Z are not looked at.
             get { return ( double.IsNaN(m_X) ? true : false ); }
-            set { m_X = double.NaN; }
+            set { if (value) m_X = double.NaN; }
         }
 
         /// <summary>
@@ -310,6 +310,10 @@ namespace ZENLARIX.Geometry
         /// <returns>Point projeté.</returns>
         public Point3D Symmetric(Vector reference)
         {
+            // A vertical axis has no slope: its mirror image only turns X around.
+            if (reference.X == 0)
+                return new Point3D(-m_X, m_Y);
+
             double alpha = reference.Y / reference.X;
             double beta = - reference.Y / reference.X * reference.X + reference.Y;
             

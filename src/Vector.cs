@@ -307,10 +307,12 @@ namespace ZENLARIX.Geometry
 		/// </summary>
 		public Vector Rotate(double angle)
 		{
-			// Rotate changes this instance and returns it rather than a copy. Z is left untouched,
-			// and a zero-length vector stays zero because its magnitude is 0.
-			double vecMag	=	this.Norm();
-			double vecAng	=	this.Angle() + angle;
+			// Rotate changes this instance and returns it rather than a copy. It turns the X and Y
+			// part alone, so Z is left untouched, and a zero-length vector stays zero because its
+			// magnitude is 0.
+			Vector planar	=	new Vector(m_X, m_Y);
+			double vecMag	=	planar.Norm();
+			double vecAng	=	planar.Angle() + angle;
 			
 			m_X = vecMag * Math.Cos(vecAng);
 			m_Y = vecMag * Math.Sin(vecAng);
@@ -406,11 +408,11 @@ namespace ZENLARIX.Geometry
         /// </summary>
         public static bool operator ==(Vector vector1, Vector vector2)
         {
-            // Both operands are dereferenced, so neither may be null. NaN never compares equal, so
-            // a vector with a NaN component, any 2D vector included, is unequal even to itself.
+            // Both operands are dereferenced, so neither may be null. Z goes through Equals, so the
+            // NaN Z of two 2D vectors compares equal; a NaN X or Y is still unequal even to itself.
             return vector1.X == vector2.X
                 && vector1.Y == vector2.Y
-                && vector1.Z == vector2.Z;
+                && vector1.Z.Equals(vector2.Z);
         } // End of Vector.==() operator
 
 
@@ -421,7 +423,7 @@ namespace ZENLARIX.Geometry
         {
             return !(vector1.X == vector2.X
                 && vector1.Y == vector2.Y
-                && vector1.Z == vector2.Z);
+                && vector1.Z.Equals(vector2.Z));
         } // End of Vector.!=() operator
 
 
@@ -439,10 +441,10 @@ namespace ZENLARIX.Geometry
             if ((object)vec == null)
                 return false;
 
-            // This has the same NaN rule as ==, so 2D vectors never test Equal.
+            // This has the same NaN rule as ==, so equal 2D vectors test Equal.
             return vec.X == this.X
                 && vec.Y == this.Y
-                && vec.Z == this.Z;
+                && vec.Z.Equals(this.Z);
         } // End of Vector.Equals() method
 
         #endregion

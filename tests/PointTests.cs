@@ -38,11 +38,12 @@ namespace ZENLARIX.Geometry.Tests
             Assert.Equal(new Point3D(10, 20, 5), read);
         }
 
-        // Job 1: the mirror image across an axis through the origin.
+        // Job 1: the mirror image across an axis through the origin, a vertical one included.
         [Fact]
         public void SymmetricMirrorsAcrossTheAxis()
         {
             Near.Point(0, 1, new Point3D(1, 0).Symmetric(new Vector(1, 1)));
+            Near.Point(-1, 2, new Point3D(1, 2).Symmetric(new Vector(0, 1)));
         }
 
         // Job 2
@@ -63,11 +64,17 @@ namespace ZENLARIX.Geometry.Tests
             Vector rotated = new Vector(2, 0).Rotate(Math.PI / 2);
             Assert.Equal(0, rotated.X, 12);
             Assert.Equal(2, rotated.Y, 12);
+            Vector tilted = new Vector(1, 0, 1).Rotate(Math.PI / 2);
+            Assert.Equal(0, tilted.X, 12);
+            Assert.Equal(1, tilted.Y, 12);
             Vector polar = new Vector();
             polar.SetPolar(2, Math.PI);
             Assert.Equal(-2, polar.X, 12);
             Assert.True(new Vector(1, 2, 3) + new Vector(1, 1, 1) - new Vector(0, 1, 2) == new Vector(2, 2, 2));
             Assert.True(new Vector(2, 2, 2) / 2 != new Vector(1, 1, 2));
+            Assert.True(new Vector(1, 2) == new Vector(1, 2));
+            Assert.False(new Vector(1, 2) != new Vector(1, 2));
+            Assert.Equal(new Vector(1, 2), new Vector(1, 2));
         }
 
         // Job 3: angle ranges that wrap through 0, their complement, and sweeps.

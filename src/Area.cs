@@ -16,7 +16,10 @@ namespace ZENLARIX.Geometry
 			}
 			set
 			{
-				List.Clear();
+				if(value)
+				{
+					List.Clear();
+				}
 			}
 		}
 

@@ -175,9 +175,9 @@ namespace ZENLARIX.Geometry
 
         public bool IsEmpty
         {
-            // Judged on PointStart alone. The setter clears PointStart whatever value is assigned.
+            // Judged on PointStart alone. Setting it to true clears PointStart.
             get { return (null == m_PointStart ? true : false); }
-            set { m_PointStart = null; }
+            set { if (value) m_PointStart = null; }
         }
 
         /// <summary>
@@ -408,7 +408,7 @@ namespace ZENLARIX.Geometry
         /// <param name="other">Autre arc dont on copie les paramètres.</param>
         public CircularArc(CircularArc other) 
         {
-            // End points are cloned when present. The angles are copied, not recomputed.
+            // End points and center are cloned when present. The angles are copied, not recomputed.
             if ( null != other.PointStart )
                 m_PointStart	= (Point3D)other.PointStart.Clone();
 
@@ -416,7 +416,7 @@ namespace ZENLARIX.Geometry
                 m_PointEnd		= (Point3D)other.PointEnd.Clone();
 
             if (null != other.Center)
-                m_Center = other.Center;
+                m_Center = (Point3D)other.Center.Clone();
 
             m_IsClockwise = other.IsClockwise;
             m_Radius      = other.Radius;

@@ -189,12 +189,15 @@ namespace ZENLARIX.Geometry
 			get
 			{
 				// A segment counts as empty only when it has no start point; setting IsEmpty to
-				// any value, true or false, clears the start point.
+				// true clears the start point.
 				return null == m_PointStart;
 			}
 			set
 			{
-				m_PointStart = null;
+				if(value)
+				{
+					m_PointStart = null;
+				}
 			}
 		}
 	
@@ -540,11 +543,11 @@ namespace ZENLARIX.Geometry
 				{
 					// Direction of the straight end tangent, from the start azimuth plus the total
 					// deflection L²/(2A²).
-					Direction = m_Direction + Math.Sign(m_RadiusStart) * a2End;
+					Direction = m_Direction + a2End;
 				}
 				else
 				{
-					Direction = m_Direction - Math.Sign(m_RadiusStart) * a2End;
+					Direction = m_Direction - a2End;
 				}
 				Direction = MyMath.AngleFrom0To2Pi(Direction);
 
@@ -809,9 +812,9 @@ namespace ZENLARIX.Geometry
 				return alpha;
 			}
 			// increasing
-			if(this.RadiusStart > this.RadiusEnd)
+			if(Math.Abs(this.RadiusStart) > Math.Abs(this.RadiusEnd))
 			{
-				double R = Math.Pow(this.Parameter, 2)/this.RadiusEnd;
+				double R = Math.Pow(this.Parameter, 2)/Math.Abs(this.RadiusEnd);
 
 				d = R - this.Length;
 				A1_2End = Math.Pow(d, 2) / (2 * Math.Pow(this.Parameter, 2));
@@ -830,9 +833,9 @@ namespace ZENLARIX.Geometry
 				return alpha;
 			}
 			// decreasing
-			if(this.RadiusEnd > this.RadiusStart)
+			if(Math.Abs(this.RadiusEnd) > Math.Abs(this.RadiusStart))
 			{
-				double d1 = Math.Pow(this.Parameter, 2)/this.RadiusStart;
+				double d1 = Math.Pow(this.Parameter, 2)/Math.Abs(this.RadiusStart);
 				A1_2Start = Math.Pow(d1, 2) / (2*Math.Pow(this.Parameter, 2));
 
 				d = d1 - this.Length; // >0

@@ -135,8 +135,7 @@ namespace ZENLARIX.Geometry
 		/// </summary>
 		public void Remove(IGeometry geometry)
 		{
-			// BoundRect changes only in Add and Clear, so removing or inserting leaves it as it
-			// was.
+			// BoundRect changes only in Add, Insert and Clear, so removing leaves it as it was.
 			List.Remove(geometry);
 		} // End of GeometryCollection.Remove() method
 		
@@ -147,6 +146,9 @@ namespace ZENLARIX.Geometry
 		public void Insert(int index, IGeometry geometry)
 		{
 			List.Insert(index, geometry);
+
+			// Update our BoundRect.
+			BoundRect += geometry.BoundRect;
 		} // End of GeometryCollection.Insert() method
 
 

@@ -22,9 +22,9 @@ namespace ZENLARIX.Geometry
         /// </summary>
         public bool IsEmpty
         {
-            // Judged on PointStart alone. The setter clears PointStart whatever value is assigned.
+            // Judged on PointStart alone. Setting it to true clears PointStart.
             get { return (null == m_PointStart ? true : false); }
-            set { m_PointStart = null; }
+            set { if (value) m_PointStart = null; }
         }
 
         /// <summary>

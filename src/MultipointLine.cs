@@ -7,17 +7,17 @@ namespace ZENLARIX.Geometry
    public class MultipointLine : Point3DCollection, ISegment
    {			
       /// <summary>
-      /// Running total kept by Add; inserts through PointStart, PointEnd or List bypass Add and
-      /// leave it stale.
+      /// Running total kept by Add and reset by a clear; inserts through PointStart, PointEnd or
+      /// List bypass Add and leave it stale.
       /// </summary>
       double m_Length;
 
       #region IGeometry
 
       /// <summary>
-      /// Setting IsEmpty to any value clears the points, but m_Length is not reset.
+      /// Setting IsEmpty to true clears the points, and with them m_Length.
       /// </summary>
-      public bool IsEmpty { get { return List.Count == 0; } set { List.Clear(); } }
+      public bool IsEmpty { get { return List.Count == 0; } set { if(value) List.Clear(); } }
 
       public GeometryType GeometryType { get { return GeometryType.MultipointLine; } }
 
@@ -143,6 +143,11 @@ namespace ZENLARIX.Geometry
             m_Length += this[Count - 1].ClosestDistance(point, true);
          
          base.Add(point);
+      }
+
+      protected override void OnClear()
+      {
+         m_Length = 0;
       }
 
 

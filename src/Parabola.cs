@@ -139,11 +139,14 @@ namespace ZENLARIX.Geometry
 		{
 			get
 			{
+				// A crest or sag (slopes of opposite signs) reaches its highest or lowest point
+				// where the slope is 0, at the distance -SlopeIn·K.
+				double yTurn = (SlopeIn*SlopeOut < 0) ? ComputePointAlong(-SlopeIn*Parameter).Y : _PointStart.Y;
 				return new RectangleD(
 					Math.Min(_PointEnd.X, _PointStart.X),
 					Math.Max(_PointEnd.X, _PointStart.X),
-					Math.Max(_PointEnd.Y, _PointStart.Y),
-					Math.Min(_PointEnd.Y, _PointStart.Y)
+					Math.Max(Math.Max(_PointEnd.Y, _PointStart.Y), yTurn),
+					Math.Min(Math.Min(_PointEnd.Y, _PointStart.Y), yTurn)
 					);
 			}
 		}
@@ -160,13 +163,16 @@ namespace ZENLARIX.Geometry
 		{
 			get
 			{
-				// A NaN entry slope marks the parabola as empty; setting IsEmpty to any value
-				// clears that slope.
+				// A NaN entry slope marks the parabola as empty; setting IsEmpty to true clears
+				// that slope.
 				return Double.IsNaN(_SlopeIn);
 			}
 			set
 			{
-				_SlopeIn = Double.NaN;
+				if(value)
+				{
+					_SlopeIn = Double.NaN;
+				}
 			}
 		}
 		public object Clone()

@@ -133,7 +133,7 @@ namespace ZENLARIX.Geometry
 			// Returns NaN for an empty Polyline or a distance beyond the end.
 			if (curSegment != null)
 				return	curSegment.CalcDirectionAtDist(distance - lengthPreSegment);
-			else if( MyMath.Equal( lengthPreSegment, distance, 3 ) )
+			else if( List.Count > 0 && MyMath.Equal( lengthPreSegment, distance, 3 ) )
 			{
 				curSegment = (ISegment)List[ List.Count - 1 ];
 				return curSegment.CalcDirectionAtDist(distance - lengthPreSegment);

@@ -44,9 +44,9 @@ namespace ZENLARIX.Geometry
 		/// </summary>
 		public virtual bool IsEmpty
 		{
-			// The setter clears every segment whatever value is assigned, false included.
+			// Setting it to true clears every segment; false leaves them.
 			get	{ return (List.Count == 0); }
-			set	{ List.Clear(); }
+			set	{ if (value) List.Clear(); }
 		} // End of SegmentCollection.IsEmpty property
 
 
@@ -185,7 +185,7 @@ namespace ZENLARIX.Geometry
 		/// </summary>
 		public void Remove(ISegment segment)
 		{
-			// BoundRect changes only in Add and Clear; removing, inserting or replacing a segment
+			// BoundRect changes only in Add, Insert and Clear; removing or replacing a segment
 			// leaves it as it was.
 			List.Remove(segment);
 		} // End of SegmentCollection.Remove() method
@@ -197,6 +197,9 @@ namespace ZENLARIX.Geometry
 		public void Insert(int index, ISegment segment)
 		{
 			List.Insert(index, segment);
+
+			// Update our BoundRect.
+			BoundRect += segment.BoundRect;
 		} // End of SegmentCollection.Insert() method
 
 

@@ -41,6 +41,7 @@ namespace ZENLARIX.Geometry.Tests
             Assert.True(new Polyline().PointStart.IsEmpty);
             Assert.True(new Polyline().ComputePointAlong(1, 1).IsEmpty);
             Assert.True(MakePolyline().ComputePointAlong(16).IsEmpty);
+            Assert.True(double.IsNaN(new Polyline().CalcDirectionAtDist(0)));
         }
 
         // Job 10: the running length, the point (and offset) and direction at a vertex and at the end, projection.
@@ -62,9 +63,13 @@ namespace ZENLARIX.Geometry.Tests
             Assert.Equal((1.0, 1.0), (along, offset));
             MultipointLine copy = (MultipointLine)line.Clone();
             Assert.Equal(7, copy.Length, 12);
+            copy.IsEmpty = true;
+            copy.Add(new Point3D(0, 0));
+            copy.Add(new Point3D(0, 2));
+            Assert.Equal(2, copy.Length, 12);
         }
 
-        // Job 11: adding grows the box, removing and inserting keep it, clearing resets it; the copy is deep.
+        // Job 11: adding and inserting grow the box, removing keeps it, clearing resets it; the copy is deep.
         [Fact]
         public void SegmentCollectionAddRemoveInsertClear()
         {
@@ -82,6 +87,8 @@ namespace ZENLARIX.Geometry.Tests
             collection.Insert(0, first);
             Assert.Same(first, collection[0]);
             Assert.Equal(new RectangleD(-5, 10, 5, -5), collection.BoundRect);
+            collection.Insert(collection.Count, new Line(new Point3D(10, 0), new Point3D(20, 0)));
+            Assert.Equal(new RectangleD(-5, 20, 5, -5), collection.BoundRect);
 
             SegmentCollection copy = (SegmentCollection)collection.Clone();
             Assert.IsType<Polyline>(copy[1]);
@@ -93,7 +100,7 @@ namespace ZENLARIX.Geometry.Tests
             Assert.True(collection.BoundRect.IsEmpty);
         }
 
-        // Job 11: a deep copy clones every member as its own type.
+        // Job 11: a deep copy clones every member as its own type; an insert grows the box.
         [Fact]
         public void GeometryCollectionCloneKeepsEveryMembersType()
         {
@@ -121,6 +128,8 @@ namespace ZENLARIX.Geometry.Tests
             }
             Assert.Equal(5, ((MultipointLine)copy[6]).Length, 9);
             Assert.NotSame(polyline[0], ((Polyline)copy[5])[0]);
+            collection.Insert(0, new Point3D(-3, 20));
+            Assert.Equal(new RectangleD(-3, 10, 50, -0.25), collection.BoundRect);
         }
 
         // Job 12: an area's ends are its first segment's start and its last segment's end; its copy is an Area.

@@ -72,9 +72,12 @@ namespace ZENLARIX.Geometry.Tests
             arc.ProjectPoint(out foot, out along, out offset, new Point3D(12, -3));
             Near.Point(10, 0, foot);
             Assert.Equal(0, along, 9);
+            arc.IsEmpty = false;
             Assert.Equal(new RectangleD(-10, 10, 10, 0), arc.BoundRect);
             CircularArc copy = (CircularArc)arc.Clone();
             Assert.Equal(arc.Length, copy.Length, 12);
+            copy.Center.X = 5;
+            Assert.Equal(0, arc.Center.X);
         }
 
         // Job 6: from start, end and bulge; from start, end, centre and direction; the errors.
@@ -121,6 +124,7 @@ namespace ZENLARIX.Geometry.Tests
         [InlineData(400, 200, true, 4.1554, 49.7530, 0.1875)]
         [InlineData(200, 400, true, 5.1916, 49.6556, 0.1875)]
         [InlineData(0, 200, false, -2.0810, 49.9219, -0.125)]
+        [InlineData(-400, -200, true, 4.1554, 49.7530, 0.1875)]
         public void ClothoidEndPointAndDirection(double radiusStart, double radiusEnd, bool clockwise, double x, double y, double direction)
         {
             Clothoid clothoid = MakeClothoid(radiusStart, radiusEnd, clockwise);
@@ -135,6 +139,7 @@ namespace ZENLARIX.Geometry.Tests
         [InlineData(200, 0)]
         [InlineData(400, 200)]
         [InlineData(200, 400)]
+        [InlineData(-200, 0)]
         public void ClothoidProjectsAPointBesideIt(double radiusStart, double radiusEnd)
         {
             Clothoid clothoid = (Clothoid)MakeClothoid(radiusStart, radiusEnd).Clone();
@@ -181,13 +186,14 @@ namespace ZENLARIX.Geometry.Tests
             Near.Point(1.0888, 50.0466, clothoid.ComputePointAlong(50, -1));
         }
 
-        // Job 8: the vertical curve's height, direction, offset point, projection and its clamp.
+        // Job 8: the vertical curve's height, box down to its low point, direction, offset point, projection and its clamp.
         [Fact]
         public void ParabolaPointDirectionAndProjection()
         {
             Parabola parabola = new Parabola(new Point3D(0, 100), new Point3D(200, 100), -0.02, 0.02);
 
             Assert.Equal(5000, parabola.Parameter, 9);
+            Assert.Equal(99, parabola.BoundRect.Bottom, 9);
             Near.Point(100, 99, parabola.ComputePointAlong(100));
             Assert.Equal(Math.PI / 2, parabola.CalcDirectionAtDist(100), 9);
             Near.Point(100, 98, parabola.ComputePointAlong(100, 1));
